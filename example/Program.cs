@@ -188,7 +188,7 @@ public static class Program
         GameObject timerBar = Make("Timer Bar");
         Timer timer = timerBar.AddComponent<Timer>();
         timer.mCube = mainCard;
-        timer.speed = 0.03f;
+        timer.speed = 1.8f;
         timer.defCol = new Color(0.2f, 0.8f, 0.2f, 1);
         timer.col = new Color(0.9f, 0.1f, 0.1f, 1);
         timerBar.AddComponent<Renderer>().material.color = timer.defCol;

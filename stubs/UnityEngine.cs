@@ -298,7 +298,7 @@ namespace UnityEngine
     {
         public static float deltaTime
         {
-            get { return 1f / 60f; }
+            get { return 1f / Application.targetFrameRate; }
         }
     }
 
@@ -344,6 +344,9 @@ namespace UnityEngine
 
     public static class Application
     {
+        // The stand-in plays every frame at this rate.
+        public static int targetFrameRate = 60;
+
         public static event Action quitting;
 
         public static void OpenURL(string url)

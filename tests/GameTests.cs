@@ -17,6 +17,7 @@ public class GameTests
     public GameTests()
     {
         Console.SetOut(output);
+        Application.targetFrameRate = 60;
         PlayerPrefs.SetInt("Score", 3);
         PlayerPrefs.SetString("Music", "yes");
         Program.Start();
@@ -105,6 +106,13 @@ public class GameTests
     {
         Play("click Play");
         AssertDealtOneColour();
+        string[] colours = new string[100];
+        for (int i = 0; i < colours.Length; i++)
+        {
+            colours[i] = Shown("Main Card").TrimEnd("0123456789".ToCharArray());
+            Play(Card(true));
+        }
+        Assert.Equal(6, colours.Distinct().Count());
     }
 
     [Fact]
@@ -132,17 +140,21 @@ public class GameTests
         Assert.Equal(4, PlayerPrefs.GetInt("Score"));
     }
 
-    [Fact]
-    public void TimerBarTurnsColourThenRunsOut()
+    // The bar keeps to seconds, whatever the frame rate.
+    [Theory]
+    [InlineData(60)]
+    [InlineData(30)]
+    public void TimerBarTurnsColourThenRunsOut(int frameRate)
     {
-        Play("click Play", "wait 39");
+        Application.targetFrameRate = frameRate;
+        Play("click Play", "wait " + (frameRate * 2 / 3 - 1));
         Timer timer = Find("Timer Bar").GetComponent<Timer>();
         Renderer bar = Find("Timer Bar").GetComponent<Renderer>();
-        Assert.Equal(-40 * timer.speed, BarX(), 3);
+        Assert.Equal(-timer.speed * 2 / 3, BarX(), 3);
         Assert.Equal(timer.defCol, bar.material.color);
-        Play("wait 20");
+        Play("wait " + frameRate / 3);
         Assert.True(bar.material.color.r > timer.defCol.r);
-        Play("wait 180");
+        Play("wait " + frameRate * 3);
         Assert.Null(Find("Timer Bar"));
         Assert.NotNull(Find("PanelGameOver"));
     }
@@ -259,7 +271,7 @@ public class GameTests
             float x = BarX();
             Play("wait 1");
             float factor = count < 5 ? 1f : count < 10 ? 1.3f : count < 15 ? 1.7f : count < 20 ? 2f : 2.2f;
-            Assert.Equal(speed * factor, x - BarX(), 4);
+            Assert.Equal(speed * factor * Time.deltaTime, x - BarX(), 4);
             Play(Card(true));
         }
     }

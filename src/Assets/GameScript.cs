@@ -36,7 +36,7 @@ public class GameScript : MonoBehaviour {
         next = false;
         lose = false;
         imageNew = false;
-        color_int = Random.Range(0, 5);
+        color_int = Random.Range(0, 6);
 
         Sprite[] spriteArray0 = new Sprite[15];
         Sprite[] spriteArray1 = new Sprite[15];
@@ -127,7 +127,7 @@ public class GameScript : MonoBehaviour {
         RandImage.rightImage = Random.Range(0, 15);
         GetComponent<SpriteRenderer>().sprite = spriteImage[RandImage.rightImage];
         next = false;
-        color_int = Random.Range(0, 5);
+        color_int = Random.Range(0, 6);
 
         Sprite[] spriteArray0 = new Sprite[15];
         Sprite[] spriteArray1 = new Sprite[15];

@@ -31,23 +31,23 @@ public class Timer : MonoBehaviour {
             }
             if (mCube.GetComponent<GameScript>().count < 5)
             {
-                transform.position -= new Vector3(speed, 0, 0);
+                transform.position -= new Vector3(speed * Time.deltaTime, 0, 0);
             }
             if (mCube.GetComponent<GameScript>().count >= 5 && mCube.GetComponent<GameScript>().count < 10)
             {
-                transform.position -= new Vector3(speed * 1.3f, 0, 0);
+                transform.position -= new Vector3(speed * 1.3f * Time.deltaTime, 0, 0);
             }
             if (mCube.GetComponent<GameScript>().count >= 10 && mCube.GetComponent<GameScript>().count < 15)
             {
-                transform.position -= new Vector3(speed * 1.7f, 0, 0);
+                transform.position -= new Vector3(speed * 1.7f * Time.deltaTime, 0, 0);
             }
             if (mCube.GetComponent<GameScript>().count >= 15 && mCube.GetComponent<GameScript>().count < 20)
             {
-                transform.position -= new Vector3(speed * 2f, 0, 0);
+                transform.position -= new Vector3(speed * 2f * Time.deltaTime, 0, 0);
             }
             if (mCube.GetComponent<GameScript>().count >= 20)
             {
-                transform.position -= new Vector3(speed * 2.2f, 0, 0);
+                transform.position -= new Vector3(speed * 2.2f * Time.deltaTime, 0, 0);
             }
         }
         if(Input.GetKeyDown(KeyCode.Escape) && pauseBool == false)
