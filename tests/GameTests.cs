@@ -62,11 +62,17 @@ public class GameTests
         return Find("Timer Bar").transform.position.x;
     }
 
+    // The colour group of the card NAME, such as red for red7.
+    static string Colour(string name)
+    {
+        return Shown(name).TrimEnd("0123456789".ToCharArray());
+    }
+
     static void AssertDealtOneColour()
     {
         string[] shown = cards.Select(Shown).ToArray();
         Assert.Equal(4, shown.Distinct().Count());
-        Assert.Single(shown.Select(sprite => sprite.TrimEnd("0123456789".ToCharArray())).Distinct());
+        Assert.Single(cards.Select(Colour).Distinct());
         Assert.Contains(Shown("Main Card"), shown);
     }
 
@@ -109,7 +115,7 @@ public class GameTests
         string[] colours = new string[100];
         for (int i = 0; i < colours.Length; i++)
         {
-            colours[i] = Shown("Main Card").TrimEnd("0123456789".ToCharArray());
+            colours[i] = Colour("Main Card");
             Play(Card(true));
         }
         Assert.Equal(6, colours.Distinct().Count());
