@@ -103,7 +103,7 @@ public class GameScript : MonoBehaviour {
         }
         image[3].sprite = spr4;
 
-        mainImage.sprite = image[rand].GetComponent<SpriteRenderer>().sprite;
+        mainImage.sprite = image[rand].sprite;
     }
 	
 	// Update is called once per frame
@@ -193,7 +193,7 @@ public class GameScript : MonoBehaviour {
         }
         image[3].sprite = spr4;
         rand = Random.Range(0, 4);
-        mainImage.sprite = image[rand].GetComponent<SpriteRenderer>().sprite;
+        mainImage.sprite = image[rand].sprite;
         imageNew = true;
 
     }

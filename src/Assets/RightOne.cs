@@ -20,7 +20,7 @@ public class RightOne : MonoBehaviour
     void OnMouseUpAsButton()
     {
         if (GetComponent<SpriteRenderer>().sprite == 
-            MainImage.GetComponent<SpriteRenderer>().sprite )
+            MainImage.sprite )
         {
             MainImage.GetComponent<GameScript>().next = true;
 
